@@ -158,7 +158,7 @@ public class acv_finish : MonoBehaviour
 
         sc += mt.score/100f;
         tscore.text = "Score:" + ((int)(sc + 1f));
-        if (sc > mt.score)
+        if (sc >= mt.score)
         {
             tscore.text = "Score:" + mt.score;
             if (best)

@@ -19,7 +19,7 @@ public GameObject text3;
 		
 		mt.mis[1].text = "10 x4 block";
 		
-		mt.mis[1].x4 = 20;
+		mt.mis[1].x4 = 10;
 		
 		
 		mt.mis[2].text = "3000 score";

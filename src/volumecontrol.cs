@@ -44,7 +44,7 @@ public class volumeControl : MonoBehaviour {
 			
 			AudioListener.volume = 1;
 
-
+			volume = 1;
 		}
 	}
 	
