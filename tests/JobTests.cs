@@ -55,9 +55,7 @@ public class JobTests
 	[Fact]
 	public void Three_of_a_colour_flash_and_clear_and_the_tiles_above_fall()
 	{
-		Play.Boot("game");
-		Engine.Run(1);
-		Play.Lay("3....../222....");
+		Play.Lay("game", "3....../222....");
 		Engine.Run(15);
 		Assert.Equal("damage", Play.Board.pole[1, 0].gbox.GetComponent<Animator>().trigger);
 		Engine.Run(45);
@@ -69,9 +67,7 @@ public class JobTests
 	[Fact]
 	public void Jewel_on_the_bottom_row_clears_its_colour_with_sparks()
 	{
-		Play.Boot("game");
-		Engine.Run(1);
-		Play.Lay("1..8..1");
+		Play.Lay("game", "1..8..1");
 		Engine.Run(12);
 		Assert.NotNull(GameObject.Find("spark"));
 		Engine.Run(40);
@@ -83,9 +79,7 @@ public class JobTests
 	[Fact]
 	public void Full_energy_bar_clears_the_bottom_row()
 	{
-		Play.Boot("game");
-		Engine.Run(1);
-		Play.Lay("1212121");
+		Play.Lay("game", "1212121");
 		Play.Key(KeyCode.Space);
 		Assert.True(Play.Board.fullenerbar);
 		Engine.Run(90);
@@ -304,9 +298,7 @@ public class JobTests
 	[Fact]
 	public void Effects_flash_and_fade_sparks_cycle_and_go_and_blasts_fly_to_a_target()
 	{
-		Play.Boot("game");
-		Engine.Run(1);
-		Play.Lay("222....");
+		Play.Lay("game", "222....");
 		Engine.Run(29);
 		SpriteRenderer overlay = GameObject.Find("overlay").GetComponent<SpriteRenderer>();
 		Assert.True(overlay.color.a > 0.9f);

@@ -57,6 +57,14 @@ static class Play
 
 	static char Id(int id) { return id == 0 ? '.' : id.ToString("x")[0]; }
 
+	/// <summary>A new run of a board scene, past its first frame, with rows of ids laid on the board.</summary>
+	public static void Lay(string scene, string rows)
+	{
+		Boot(scene);
+		Engine.Run(1);
+		Lay(rows);
+	}
+
 	/// <summary>Writes rows of ids onto the bottom of the board, the last row lowest, as landed tiles.</summary>
 	public static void Lay(string rows)
 	{

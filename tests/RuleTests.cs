@@ -7,13 +7,6 @@ using Xunit;
 
 public class RuleTests
 {
-	static void Board(string scene, string rows)
-	{
-		Play.Boot(scene);
-		Engine.Run(1);
-		Play.Lay(rows);
-	}
-
 	[Theory]
 	[InlineData("111....", ".......")]
 	[InlineData("1....../1....../1......", "......./......./.......")]
@@ -24,7 +17,7 @@ public class RuleTests
 	[InlineData("1212121/2121212", "1212121/2121212")]
 	public void Three_or_more_match_in_rows_columns_and_diagonals(string before, string after)
 	{
-		Board("game", before);
+		Play.Lay("game", before);
 		Engine.Run(60);
 		Assert.EndsWith("/" + after, Play.Ids);
 	}
@@ -35,7 +28,7 @@ public class RuleTests
 	[InlineData("22222..", 55, 10, 0, 1)]
 	public void Clearing_scores_by_its_size(string row, int score, int mana, int x4, int x5)
 	{
-		Board("game", row);
+		Play.Lay("game", row);
 		Engine.Run(60);
 		Assert.Equal(new[] { score, mana, x4, x5 }, new[] { mt.score, mt.mana, mt.x4, mt.x5 });
 	}
@@ -46,7 +39,7 @@ public class RuleTests
 	[InlineData("a.3.2..")]
 	public void Each_jewel_clears_its_own_colour(string row)
 	{
-		Board("game", row);
+		Play.Lay("game", row);
 		Engine.Run(60);
 		Assert.EndsWith("/....2..", Play.Ids);
 	}
@@ -60,7 +53,7 @@ public class RuleTests
 	[InlineData("game_hor", KeyCode.A, 0, -2f)]
 	public void Moves_stop_at_walls_and_filled_cells(string scene, KeyCode key, int filledColumn, float x)
 	{
-		Board(scene, string.Join("/", Enumerable.Range(0, 10).Select(j => new string(Enumerable.Range(0, 7).Select(i => i == filledColumn ? "56"[j % 2] : '.').ToArray()))));
+		Play.Lay(scene, string.Join("/", Enumerable.Range(0, 10).Select(j => new string(Enumerable.Range(0, 7).Select(i => i == filledColumn ? "56"[j % 2] : '.').ToArray()))));
 		Engine.Run(61);
 		for (int i = 0; i < 4; i++) Play.Key(key);
 		Assert.Equal(x, Play.Piece.transform.position.x);
@@ -97,7 +90,7 @@ public class RuleTests
 	[InlineData("game_hor", ".......", "..###..")]
 	public void Pieces_land_on_the_floor_or_on_a_tile(string scene, string row, string filled)
 	{
-		Board(scene, row);
+		Play.Lay(scene, row);
 		Engine.Run(2);
 		Play.Key(KeyCode.S, 36);
 		Assert.EndsWith("/" + filled, System.Text.RegularExpressions.Regex.Replace(Play.Ids, "[1-9a]", "#"));
