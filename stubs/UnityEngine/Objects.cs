@@ -55,8 +55,6 @@ namespace UnityEngine
 		readonly List<Component> components = new List<Component>();
 		internal bool asset, destroyed;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -150,7 +148,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Camera camera { get { return GetComponent<Camera>(); } }
