@@ -42,7 +42,8 @@ public static class Host
 		Vector3 c = cam.transform.position;
 		int rows = (int)Math.Round(2 * height), cols = (int)Math.Round(2 * width);
 		var grid = Enumerable.Range(0, rows).Select(r => Enumerable.Repeat(' ', cols).ToArray()).ToArray();
-		var sprites = Engine.Scene.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<SpriteRenderer>())
+		var shown = Engine.Scene.Where(o => o.activeInHierarchy).ToList();
+		var sprites = shown.Select(o => o.GetComponent<SpriteRenderer>())
 			.Where(s => s != null && s.sprite != null && s.sprite.name.Length > 0).OrderBy(s => s.sortingOrder);
 		foreach (SpriteRenderer s in sprites)
 		{
@@ -50,7 +51,7 @@ public static class Host
 			if (row >= 0 && row < rows && col >= 0 && col < cols) grid[row][col] = s.sprite.name[0];
 		}
 		foreach (char[] line in grid) text.Append('|').Append(line).Append("|\n");
-		foreach (GameObject o in Engine.Scene.Where(o => o.activeInHierarchy))
+		foreach (GameObject o in shown)
 		{
 			TextMesh mesh = o.GetComponent<TextMesh>();
 			if (mesh != null && !string.IsNullOrEmpty(mesh.text)) text.Append(mesh.text).Append('\n');
