@@ -307,7 +307,7 @@ public class Control_3bloc : MonoBehaviour {
 					
 					
 					if(xx>-1){
-					if(pole.pole[xx,yy].id!=0){
+					if(yy<10 && pole.pole[xx,yy].id!=0){
 					gameObject.transform.position=new Vector2(
 						gameObject.transform.position.x+1,
 						gameObject.transform.position.y);
@@ -355,7 +355,7 @@ public class Control_3bloc : MonoBehaviour {
 					swype=0;
 					
 					if(xx<7){
-					if(pole.pole[xx,yy].id!=0){
+					if(yy<10 && pole.pole[xx,yy].id!=0){
 					gameObject.transform.position=new Vector2(
 						gameObject.transform.position.x-1,
 						gameObject.transform.position.y);

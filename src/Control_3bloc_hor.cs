@@ -197,7 +197,7 @@ public class Control_3bloc_hor : MonoBehaviour
                 swype = 0;
                 if (xx > -1)
                 {
-                    if (pole.pole[xx, yy].id != 0)
+                    if (yy < 10 && pole.pole[xx, yy].id != 0)
                     {
                         // go back
                         gameObject.transform.position = new Vector2(gameObject.transform.position.x + 1, gameObject.transform.position.y);
@@ -236,7 +236,7 @@ public class Control_3bloc_hor : MonoBehaviour
                 swype = 0;
                 if (xx + 2 < 7)
                 {
-                    if (pole.pole[xx + 2, yy].id != 0)
+                    if (yy < 10 && pole.pole[xx + 2, yy].id != 0)
                     {
                         // go back
                         gameObject.transform.position = new Vector2(gameObject.transform.position.x - 1, gameObject.transform.position.y);

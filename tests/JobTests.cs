@@ -25,7 +25,11 @@ public class JobTests
 	public void Column_spawns_turns_moves_and_lands_on_the_floor()
 	{
 		Play.Boot("game");
-		Engine.Run(62);
+		Engine.Run(2);
+		Play.Key(KeyCode.D);
+		Play.Key(KeyCode.A);
+		Assert.DoesNotContain("[exception]", Play.Output);
+		Engine.Run(58);
 		GameObject piece = Play.Piece;
 		Control_3bloc control = piece.GetComponent<Control_3bloc>();
 		Assert.Equal(-1f, piece.transform.position.x);
@@ -41,7 +45,11 @@ public class JobTests
 	public void Row_lands_into_one_row_and_empties_the_board_with_no_room()
 	{
 		Play.Boot("game_hor");
-		Engine.Run(62);
+		Engine.Run(2);
+		Play.Key(KeyCode.D);
+		Play.Key(KeyCode.A);
+		Assert.DoesNotContain("[exception]", Play.Output);
+		Engine.Run(58);
 		int[] ids = Play.Piece.GetComponent<Control_3bloc_hor>().pole3.Select(b => b.id).ToArray();
 		Play.Key(KeyCode.D);
 		Play.Key(KeyCode.S, 40);

@@ -22,6 +22,7 @@ static class Play
 		foreach (var f in typeof(mt).GetFields()) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		GooglePlayConnection.state = 0;
 		Console.SetOut(output = new StringWriter());
+		Console.SetError(output);
 		Engine.Boot(scene);
 	}
 
