@@ -137,6 +137,7 @@ public class Control_3bloc_hor : MonoBehaviour
     /// </summary>
     void Update()
     {
+        if (mt.pause) { return; }
         int i;
         int j;
         int xx = 0;

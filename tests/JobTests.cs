@@ -49,7 +49,12 @@ public class JobTests
 		Play.Key(KeyCode.D);
 		Play.Key(KeyCode.A);
 		Assert.DoesNotContain("[exception]", Play.Output);
-		Engine.Run(58);
+		Play.Tap("pause");
+		float y = Play.Piece.transform.position.y;
+		Engine.Run(30);
+		Assert.Equal(y, Play.Piece.transform.position.y);
+		Play.Tap("resume");
+		Engine.Run(54);
 		int[] ids = Play.Piece.GetComponent<Control_3bloc_hor>().pole3.Select(b => b.id).ToArray();
 		Play.Key(KeyCode.D);
 		Play.Key(KeyCode.S, 40);
