@@ -349,7 +349,7 @@ public class Control_3bloc_hor : MonoBehaviour
                     control = false;
                 }
                 
-                if (pole.pole[xx, yy].id != 0 && yy + 3 > 9)
+                if ((pole.pole[xx, yy].id != 0 || pole.pole[xx + 1, yy].id != 0 || pole.pole[xx + 2, yy].id != 0) && yy + 3 > 9)
                 {
                     Destroy(gameObject);
                     for (i = 0; i < 7; i++)

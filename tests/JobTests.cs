@@ -63,6 +63,9 @@ public class JobTests
 		Play.Lay("..5..../..6..../..5..../..6..../..5..../..6..../..5..../..6....");
 		Play.Key(KeyCode.S, 30);
 		Assert.DoesNotMatch("[^./]", Play.Ids);
+		Play.Lay("game_hor", "...5.../...6.../...5.../...6.../...5.../...6.../...5.../...6...");
+		Play.Key(KeyCode.S, 30);
+		Assert.DoesNotMatch("[^./]", Play.Ids);
 	}
 
 	[Fact]
