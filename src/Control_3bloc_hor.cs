@@ -314,11 +314,11 @@ public class Control_3bloc_hor : MonoBehaviour
                 {
 
                     pole.pole[xx, yy + 1].id = pole3[0].id;
-                    pole.pole[xx, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     pole.pole[xx + 1, yy + 1].id = pole3[1].id;
-                    pole.pole[xx + 1, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx + 1, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     pole.pole[xx + 2, yy + 1].id = pole3[2].id;
-                    pole.pole[xx + 2, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx + 2, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     AudioSource.PlayClipAtPoint(move[3], Vector3.zero);
                     Destroy(gameObject);
                     control = false;
@@ -327,11 +327,11 @@ public class Control_3bloc_hor : MonoBehaviour
                 {
 
                     pole.pole[xx, yy + 1].id = pole3[0].id;
-                    pole.pole[xx, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     pole.pole[xx + 1, yy + 1].id = pole3[1].id;
-                    pole.pole[xx + 1, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx + 1, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     pole.pole[xx + 2, yy + 1].id = pole3[2].id;
-                    pole.pole[xx + 2, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx + 2, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     AudioSource.PlayClipAtPoint(move[3], Vector3.zero);
                     Destroy(gameObject);
                     control = false;
@@ -339,11 +339,11 @@ public class Control_3bloc_hor : MonoBehaviour
                 if (pole.pole[xx + 2, yy].id != 0 && yy + 3 < 10)
                 {
                     pole.pole[xx, yy + 1].id = pole3[0].id;
-                    pole.pole[xx, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     pole.pole[xx + 1, yy + 1].id = pole3[1].id;
-                    pole.pole[xx + 1, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx + 1, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     pole.pole[xx + 2, yy + 1].id = pole3[2].id;
-                    pole.pole[xx + 2, yy].gbox.GetComponent<Animator>().SetInteger("state", 1);
+                    pole.pole[xx + 2, yy + 1].gbox.GetComponent<Animator>().SetInteger("state", 1);
                     AudioSource.PlayClipAtPoint(move[3], Vector3.zero);
                     Destroy(gameObject);
                     control = false;

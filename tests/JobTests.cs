@@ -66,6 +66,9 @@ public class JobTests
 		Play.Lay("game_hor", "...5.../...6.../...5.../...6.../...5.../...6.../...5.../...6...");
 		Play.Key(KeyCode.S, 30);
 		Assert.DoesNotMatch("[^./]", Play.Ids);
+		Play.Lay("game_hor", "5656565");
+		Play.Key(KeyCode.S, 40);
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { 2, 3, 4 }.Select(i => Play.Board.pole[i, 1].gbox.GetComponent<Animator>().integers["state"]));
 	}
 
 	[Fact]
