@@ -165,8 +165,8 @@ public class acv_finish : MonoBehaviour
             {
                 Instantiate(bestscore, default(Vector3), default(Quaternion));
                 best = false;
-                if (mt.auth) { SA_Singleton<GooglePlayManager>.instance.submitScoreById("YOUR_LEADERBOARD_ID", mt.score); }
-                if (mt.auth) { SA_Singleton<GooglePlayManager>.instance.showLeaderBoardById("YOUR_LEADERBOARD_ID"); }
+                if (mt.auth) { GooglePlayManager.instance.submitScoreById("YOUR_LEADERBOARD_ID", mt.score); }
+                if (mt.auth) { GooglePlayManager.instance.showLeaderBoardById("YOUR_LEADERBOARD_ID"); }
             }
         }
     }

@@ -111,8 +111,8 @@ public class acv_init : MonoBehaviour
         mt.mis[19].score = 100000;
         mt.mis[19].type = 0;
         if (PlayerPrefs.GetInt("acv_19") == 1) { mt.mis[19].ended = true; }
-        SA_Singleton< AndroidAdMobController >.instance.Init("YOUR_ADMOB_UNIT_ID");
-        SA_Singleton <AndroidAdMobController>.instance.SetInterstisialsUnitID("YOUR_ADMOB_UNIT_ID");
+        AndroidAdMobController.instance.Init("YOUR_ADMOB_UNIT_ID");
+        AndroidAdMobController.instance.SetInterstisialsUnitID("YOUR_ADMOB_UNIT_ID");
 
 
 
