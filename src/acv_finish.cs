@@ -22,124 +22,124 @@ public class acv_finish : MonoBehaviour
     /// </summary>
     bool best;
     /// <summary>
-    /// The sc.
+    /// The score shown, counting up to mt.score.
     /// </summary>
-    float sc;
+    float shown;
 	// Use this for initialization
     /// <summary>
     /// Start this this instance after application was start.
     /// </summary>
 	void Start () {
         mt.gameover = false;
-        int num = 0;
+        int count = 0;
         if (mt.acv1 > -1)
         {
-            num++;
+            count++;
         }
         if (mt.acv2 > -1)
         {
-            num++;
+            count++;
         }
         if (mt.acv3 > -1)
         {
-            num++;
+            count++;
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             if (i == 0)
             {
-                int num0=0;
+                int met=0;
                 if ((mt.mis[mt.acv1].score <= mt.score) || mt.mis[mt.acv1].score==0){
-                    num0++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv1].mana <= mt.xmana) || mt.mis[mt.acv1].mana==0){
-                    num0++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv1].x4 <= mt.x4) || mt.mis[mt.acv1].x4==0){
-                    num0++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv1].x5 <= mt.x5) || mt.mis[mt.acv1].x5==0){
-                    num0++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv1].xBlock <= mt.xBlock) || mt.mis[mt.acv1].xBlock==0){
-                    num0++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv1].xKristal <= mt.xKristal) || mt.mis[mt.acv1].xKristal==0){
-                    num0++;
+                    met++;
                 }
-                if (num0 == 6)
+                if (met == 6)
                 {
                     mt.mis[mt.acv1].ended = true;
                 }
             }
             if (i == 1)
             {
-                int num1=0;
+                int met=0;
                 if ((mt.mis[mt.acv2].score <= mt.score) || mt.mis[mt.acv2].score==0){
-                    num1++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv2].mana <= mt.xmana) || mt.mis[mt.acv2].mana==0){
-                    num1++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv2].x4 <= mt.x4) || mt.mis[mt.acv2].x4==0){
-                    num1++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv2].x5 <= mt.x5) || mt.mis[mt.acv2].x5==0){
-                    num1++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv2].xBlock <= mt.xBlock) || mt.mis[mt.acv2].xBlock==0){
-                    num1++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv2].xKristal <= mt.xKristal) || mt.mis[mt.acv2].xKristal==0){
-                    num1++;
+                    met++;
                 }
-                if (num1 == 6)
+                if (met == 6)
                 {
                     mt.mis[mt.acv2].ended = true;
                 }
             }
             if (i == 2)
             {
-                int num2=0;
+                int met=0;
                 if ((mt.mis[mt.acv3].score <= mt.score) || mt.mis[mt.acv3].score==0){
-                    num2++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv3].mana <= mt.xmana) || mt.mis[mt.acv3].mana==0){
-                    num2++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv3].x4 <= mt.x4) || mt.mis[mt.acv3].x4==0){
-                    num2++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv3].x5 <= mt.x5) || mt.mis[mt.acv3].x5==0){
-                    num2++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv3].xBlock <= mt.xBlock) || mt.mis[mt.acv3].xBlock==0){
-                    num2++;
+                    met++;
                 }
                 if ((mt.mis[mt.acv3].xKristal <= mt.xKristal) || mt.mis[mt.acv3].xKristal==0){
-                    num2++;
+                    met++;
                 }
-                if (num2 == 6)
+                if (met == 6)
                 {
                     mt.mis[mt.acv3].ended = true;
                 }
             }
         }
-        for (int j = 0; j < num; j++)
+        for (int j = 0; j < count; j++)
         {
-            GameObject gameObject1 = (Instantiate(acv, new Vector3(0f, 2.8f - (float)j * 1.2f), default(Quaternion)) as GameObject);
-            gameObject1.GetComponent<acv_back>().t = j + 1;
+            GameObject panel = Instantiate(acv, new Vector3(0f, 2.8f - j * 1.2f), new Quaternion()) as GameObject;
+            panel.GetComponent<acv_back>().t = j + 1;
             if (j == 0)
             {
-                gameObject1.GetComponent<acv_back>().id = mt.acv1;
+                panel.GetComponent<acv_back>().id = mt.acv1;
             }
             if (j == 1)
             {
-                gameObject1.GetComponent<acv_back>().id = mt.acv2;
+                panel.GetComponent<acv_back>().id = mt.acv2;
             }
             if (j == 2)
             {
-                gameObject1.GetComponent<acv_back>().id = mt.acv3;
+                panel.GetComponent<acv_back>().id = mt.acv3;
             }
         }
         tscore.text = "Score:" + mt.score;
@@ -156,14 +156,14 @@ public class acv_finish : MonoBehaviour
     void Update()
     {
 
-        sc += mt.score/100f;
-        tscore.text = "Score:" + ((int)(sc + 1f));
-        if (sc >= mt.score)
+        shown += mt.score/100f;
+        tscore.text = "Score:" + (int)(shown + 1f);
+        if (shown >= mt.score)
         {
             tscore.text = "Score:" + mt.score;
             if (best)
             {
-                Instantiate(bestscore, default(Vector3), default(Quaternion));
+                Instantiate(bestscore, new Vector3(), new Quaternion());
                 best = false;
                 if (mt.auth) { GooglePlayManager.instance.submitScoreById("YOUR_LEADERBOARD_ID", mt.score); }
                 if (mt.auth) { GooglePlayManager.instance.showLeaderBoardById("YOUR_LEADERBOARD_ID"); }

@@ -18,40 +18,40 @@ public class acv_pre3 : MonoBehaviour
         mt.acv1 = -1;
         mt.acv2 = -1;
         mt.acv3 = -1;
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < mt.mis.Length; i++)
         {
-            if (!mt.mis[i].ended && num < 3)
+            if (!mt.mis[i].ended && count < 3)
             {
-                if (num == 0)
+                if (count == 0)
                 {
                     mt.acv1 = i;
                 }
-                if (num == 1)
+                if (count == 1)
                 {
                     mt.acv2 = i;
                 }
-                if (num == 2)
+                if (count == 2)
                 {
                     mt.acv3 = i;
                 }
-                num++;
+                count++;
             }
         }
-        for (int j = 0; j < num; j++)
+        for (int j = 0; j < count; j++)
         {
-            GameObject gameObject = (Instantiate(acv, new Vector3(0f, 2.8f - (float)j * 1.2f), default(Quaternion)) as GameObject);
+            GameObject panel = Instantiate(acv, new Vector3(0f, 2.8f - j * 1.2f), new Quaternion()) as GameObject;
             if (j == 0)
             {
-                gameObject.GetComponent<acv_back>().id = mt.acv1;
+                panel.GetComponent<acv_back>().id = mt.acv1;
             }
             if (j == 1)
             {
-                gameObject.GetComponent<acv_back>().id = mt.acv2;
+                panel.GetComponent<acv_back>().id = mt.acv2;
             }
             if (j == 2)
             {
-                gameObject.GetComponent<acv_back>().id = mt.acv3;
+                panel.GetComponent<acv_back>().id = mt.acv3;
             }
         }
     }

@@ -35,14 +35,14 @@ public class acv_spawner : MonoBehaviour
             create = true;
             for (int i = 0; i < mt.mis.Length; i++)
             {
-                GameObject gameObject = (Instantiate(acv, new Vector3(0f, 2.8f - (float)i * 1.2f), default(Quaternion)) as GameObject);
-                gameObject.GetComponent<acv_back>().id = i;
-                gameObject.GetComponent<acv_back>().t = i * .4f;
+                GameObject panel = Instantiate(acv, new Vector3(0f, 2.8f - i * 1.2f), new Quaternion()) as GameObject;
+                panel.GetComponent<acv_back>().id = i;
+                panel.GetComponent<acv_back>().t = i * .4f;
             }
         }
         if (create)
         {
-            float num = -((float)mt.mis.Length) * 1.2f + 5f;
+            float bottom = -mt.mis.Length * 1.2f + 5f;
             if (Input.GetMouseButton(0))
             {
                 if (old_mouse == Vector3.zero)
@@ -51,14 +51,14 @@ public class acv_spawner : MonoBehaviour
 
                 }
                 Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                base.transform.position = new Vector3(0f, base.transform.position.y + (old_mouse.y - vector.y), base.transform.position.z);
-                if (base.transform.position.y > 0f)
+                transform.position = new Vector3(0f, transform.position.y + (old_mouse.y - vector.y), transform.position.z);
+                if (transform.position.y > 0f)
                 {
-                    base.transform.position = new Vector3(0f, 0f, base.transform.position.z);
+                    transform.position = new Vector3(0f, 0f, transform.position.z);
                 }
-                if (base.transform.position.y < num)
+                if (transform.position.y < bottom)
                 {
-                    base.transform.position = new Vector3(0f, num, base.transform.position.z);
+                    transform.position = new Vector3(0f, bottom, transform.position.z);
                 }
             }
             if (!Input.GetMouseButton(0))

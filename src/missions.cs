@@ -61,44 +61,44 @@ public GameObject text3;
 					if(c == 2)
 						с3.SetActive(false);
 
-					int ce = 0;
+					int met = 0;
 					if(mt.mis[i].score <= mt.score || mt.mis[i].score == 0){
 						
-						ce += 1;
+						met += 1;
 						
 					}
 					
 					if(mt.mis[i].mana <= mt.xmana || mt.mis[i].mana == 0){
 						
-						ce += 1;
+						met += 1;
 						
 					}
 
 					if(mt.mis[i].x4 <= mt.x4 || mt.mis[i].x4 == 0){
 						
-						ce += 1;
+						met += 1;
 						
 					}
 
 					if(mt.mis[i].x5 <= mt.x5 || mt.mis[i].x5 == 0){
 						
-						ce += 1;
+						met += 1;
 						
 					}
 
 					if(mt.mis[i].xBlock <= mt.xBlock || mt.mis[i].xBlock == 0){
 						
-						ce += 1;
+						met += 1;
 						
 					}
 
 					if(mt.mis[i].xKristal <= mt.xKristal || mt.mis[i].xKristal == 0){
 						
-						ce += 1;
+						met += 1;
 						
 					}
 					
-					if(ce == 6){
+					if(met == 6){
 						
 						mt.mis[i].ended = true;
 						
