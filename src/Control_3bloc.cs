@@ -58,12 +58,12 @@ public class Control_3bloc : MonoBehaviour {
 		
 		pole3=new block[3];
 		
-		int rr=0;
+		int tier=0;
 		
 		// A child's slot comes from the third character of its name, which must be a digit from 0
 		// to 2. Random.Range excludes its upper bound, so ids are 1 to 4 below 2000 points, 1 to 5
-		// from 2000 to 4999, and 1 to 6 from 5000 up; rr records the tier.
-		foreach (Transform z in transform){
+		// from 2000 to 4999, and 1 to 6 from 5000 up; tier records which.
+		foreach (Transform child in transform){
 			int rand=Random.Range(1,5);
 			
 			if(mt.score<2000){
@@ -73,7 +73,7 @@ public class Control_3bloc : MonoBehaviour {
 			if(mt.score <5000 && mt.score>1999){
 				
 				rand=Random.Range(1,6);
-				rr=1;
+				tier=1;
 			
 				
 			}
@@ -81,15 +81,15 @@ public class Control_3bloc : MonoBehaviour {
 			if(mt.score>4999){
 				
 				rand=Random.Range(1,7);
-				rr=2;
+				tier=2;
 			
 			}
 			
-			pole3[int.Parse(z.name[2].ToString())].id=rand;
+			pole3[int.Parse(child.name[2].ToString())].id=rand;
 			
-			pole3[int.Parse(z.name[2].ToString())].gbox=z.transform.gameObject;
+			pole3[int.Parse(child.name[2].ToString())].gbox=child.transform.gameObject;
 			
-			z.transform.GetComponent<SpriteRenderer>().sprite=sp_box[rand];
+			child.transform.GetComponent<SpriteRenderer>().sprite=sp_box[rand];
 			
 
 		}
@@ -97,7 +97,7 @@ public class Control_3bloc : MonoBehaviour {
 		
 		// From the second tier on, values 4 to 9 out of 0 to 9 give a 60 percent chance that tile
 		// 1 copies tile 0.
-		if(rr>0 && Random.Range(0,10)>3){
+		if(tier>0 && Random.Range(0,10)>3){
 			
 			
 			pole3[1].id=pole3[0].id;
@@ -110,19 +110,19 @@ public class Control_3bloc : MonoBehaviour {
 		
 		// generator bonus
 		
-		int cc=0;
-		int pp=0;
+		int filled=0;
+		int jewels=0;
 		for(int a=0;a<7;a++){
 			for(int b=0;b<10;b++){
 				
 				
 				if(pole.pole[a,b].id>0){
 					
-					cc++;
+					filled++;
 				}
 				
 				if(pole.pole[a,b].id>7 && pole.pole[a,b].id<10){
-					pp++;
+					jewels++;
 					
 				}
 				
@@ -135,27 +135,26 @@ public class Control_3bloc : MonoBehaviour {
 		// Specials are offered only when more than 14 cells are filled and no cell holds id 8 or
 		// 9. Id 7 comes with odds of 1 in 5, 4 or 3 by tier; then, independently, a 1 in 10 roll
 		// gives id 8, 9 or 10, which may replace it. Only tile 0 or 1 is chosen.
-		if(cc>14  && pp<1){
-			int dd= Random.Range(0,5-rr);
-			if(dd==0){
-				int ddd=Random.Range(0,2);
-				int rrr=7;
-				pole3[ddd].id=rrr;
+		if(filled>14  && jewels<1){
+			int roll= Random.Range(0,5-tier);
+			if(roll==0){
+				int slot=Random.Range(0,2);
+				pole3[slot].id=7;
 				
 				
-				pole3[ddd].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[rrr];
+				pole3[slot].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[7];
 				
 				
 			}
 			
-			dd= Random.Range(0,10);
-			if(dd==0){
-				int ddd=Random.Range(0,2);
-				int rrr=Random.Range(8,11);
-				pole3[ddd].id=rrr;
+			roll= Random.Range(0,10);
+			if(roll==0){
+				int slot=Random.Range(0,2);
+				int special=Random.Range(8,11);
+				pole3[slot].id=special;
 				
 				
-				pole3[ddd].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[rrr];
+				pole3[slot].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[special];
 				
 				
 			}
@@ -200,7 +199,7 @@ public class Control_3bloc : MonoBehaviour {
 					
 					// A "rotate" tag rotates this frame and a "drop" tag speeds up the fall. A tap
 					// that hits nothing moves one column toward the side of world x 0 it lands on.
-					RaycastHit2D ray= Physics2D.Raycast ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), (Vector2)Vector3.forward);
+					RaycastHit2D ray= Physics2D.Raycast (Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
 					
 					
 					if(ray.collider!=null){
@@ -249,7 +248,7 @@ public class Control_3bloc : MonoBehaviour {
 					oldm+=0.1f;
 					
 					if(oldm>1){
-					RaycastHit2D ray= Physics2D.Raycast ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), (Vector2)Vector3.forward);
+					RaycastHit2D ray= Physics2D.Raycast (Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
 					
 					if(ray.collider==null){
 						
@@ -396,15 +395,15 @@ public class Control_3bloc : MonoBehaviour {
 					
 					// The ids are copied first so every assignment reads the old values: (a, b, c)
 					// becomes (b, c, a).
-					Control_3bloc.block[] dd=new Control_3bloc.block[3];
+					block[] box=new block[3];
 					
 					for(int a=0;a<3;a++){
-						dd[a]=pole3[a];
+						box[a]=pole3[a];
 					}
 					
-					pole3[0].id=dd[1].id;
-					pole3[1].id=dd[2].id;
-					pole3[2].id=dd[0].id;
+					pole3[0].id=box[1].id;
+					pole3[1].id=box[2].id;
+					pole3[2].id=box[0].id;
 					
 					for(int a=0;a<3;a++){
 						pole3[a].gbox.GetComponent<SpriteRenderer>().sprite=sp_box[pole3[a].id];

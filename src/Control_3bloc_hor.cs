@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// control_3block_hor class controls 3-block block.
+/// Control_3bloc_hor class controls a falling row of three tiles.
 /// </summary>
 public class Control_3bloc_hor : MonoBehaviour
 {
@@ -94,39 +94,38 @@ public class Control_3bloc_hor : MonoBehaviour
             pole3[int.Parse(child.name[2].ToString())].gbox = child.transform.gameObject;
             child.transform.GetComponent<SpriteRenderer>().sprite = sp_box[id];
         }
-        int num = 0;
-        int num2 = 0;
+        int filled = 0;
+        int jewels = 0;
         for (int i = 0; i < 7; i++)
         {
             for (int j = 0; j < 10; j++)
             {
                 if (pole.pole[i, j].id > 0)
                 {
-                    num++;
+                    filled++;
                 }
                 if (pole.pole[i, j].id > 7 && pole.pole[i, j].id < 10)
                 {
-                    num2++;
+                    jewels++;
                 }
             }
         }
-        if (num > 14 && num2 < 2)
+        if (filled > 14 && jewels < 2)
         {
-            int num3 = Random.Range(0, 5);
-            if (num3 == 0)
+            int roll = Random.Range(0, 5);
+            if (roll == 0)
             {
-                int num4 = Random.Range(0, 2);
-                int num6 = 7;
-                pole3[num4].id = num6;
-                pole3[num4].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[num6];
+                int slot = Random.Range(0, 2);
+                pole3[slot].id = 7;
+                pole3[slot].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[7];
             }
-            num3 = Random.Range(0, 10);
-            if (num3 == 0)
+            roll = Random.Range(0, 10);
+            if (roll == 0)
             {
-                int num5 = Random.Range(0, 2);
-                int num6 = Random.Range(8, 11);
-                pole3[num5].id = num6;
-                pole3[num5].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[num6];
+                int slot = Random.Range(0, 2);
+                int special = Random.Range(8, 11);
+                pole3[slot].id = special;
+                pole3[slot].gbox.transform.GetComponent<SpriteRenderer>().sprite = sp_box[special];
             }
         }
 
@@ -142,20 +141,20 @@ public class Control_3bloc_hor : MonoBehaviour
         int j;
         int xx = 0;
         yy = Mathf.CeilToInt(gameObject.transform.position.y + 3.5f);
-        (pole3[0].gbox.GetComponent<SpriteRenderer>()).sortingOrder = -20 + yy + 1;
-        (pole3[1].gbox.GetComponent<SpriteRenderer>()).sortingOrder = -20 + yy + 2;
-        (pole3[2].gbox.GetComponent<SpriteRenderer>()).sortingOrder = -20 + yy + 3;
+        pole3[0].gbox.GetComponent<SpriteRenderer>().sortingOrder = -20 + yy + 1;
+        pole3[1].gbox.GetComponent<SpriteRenderer>().sortingOrder = -20 + yy + 2;
+        pole3[2].gbox.GetComponent<SpriteRenderer>().sortingOrder = -20 + yy + 3;
         if (control && yy > -1)
         {
 
 
-            int rot2 = 0;
+            int rot = 0;
               if (Input.GetMouseButtonDown(0))
             {
                 RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector3.forward);
                if(hit.collider!=null)
                 {
-                    if (hit.collider.tag == "rotate") { rot2 = 1; }
+                    if (hit.collider.tag == "rotate") { rot = 1; }
                     if (hit.collider.tag == "drop") { overspeed = 18; }
                 }
                 if(hit.collider==null )
@@ -184,7 +183,7 @@ public class Control_3bloc_hor : MonoBehaviour
             {
                 overspeed = 0f;
                 swype = 0;
-                rot2 = 0;
+                rot = 0;
                 oldm = -1;
             }
 
@@ -272,7 +271,7 @@ public class Control_3bloc_hor : MonoBehaviour
                 overspeed = 18f;
             }
 
-            if (Input.GetKeyDown("w") || rot2 == 1)
+            if (Input.GetKeyDown("w") || rot == 1)
             {
                 AudioSource.PlayClipAtPoint(move[0], Vector3.zero);
                 block[] box = new block[3];
