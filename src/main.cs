@@ -68,7 +68,7 @@ private bool gameover;
 				pole[i,j].id = 0;
 				pole[i,j].gbox = go;
 				go.GetComponent<SpriteRenderer>().sprite = sp_box[ic];
-				go.name = (i).ToString() + "x" + (j).ToString();
+				go.name = i.ToString() + "x" + j.ToString();
 				go.transform.parent = this.gameObject.transform;
 
 
@@ -78,7 +78,7 @@ private bool gameover;
 				
 				go.GetComponent<SpriteRenderer>().sortingOrder = -20 + j;
 				
-				go_debug.name = (i).ToString() + "d" + (j).ToString();
+				go_debug.name = i.ToString() + "d" + j.ToString();
 				go_debug.transform.parent = deb.transform;
 			}
 		}
@@ -176,7 +176,7 @@ private bool gameover;
 
 			for (int ij = 0; ij < 10; ++ij){
 
-				int cr = 0;
+				int xcount = 0;
 
 				int[,] xc = new int[7,10];
 				int[,] yc = new int[7,10];
@@ -206,7 +206,7 @@ private bool gameover;
 							if(pole[ix + tx,ij].id == c || pole[ix + tx,ij].id == 7 || (c == 1 && pole[ix + tx,ij].id == 8) || (c == 4 && pole[ix + tx,ij].id == 9) || (c == 3 && pole[ix + tx,ij].id == 10)){
 
 
-								cr += 1;
+								xcount += 1;
 								xc[ix + tx,ij] = pole[ix + tx,ij].id;
 
 							}
@@ -343,9 +343,8 @@ private bool gameover;
 	
 
 				ycount = 0;
-				cr = 0;
+				xcount = 0;
 				int trk = 0;
-				ycount = 0;
 				xcount2 = 0;
 				xcount3 = 0;
 				for (int tx = 0; tx < 7; ++tx){
@@ -359,7 +358,7 @@ private bool gameover;
 						}
 
 						if(xc[tx,ty] > 0){
-							cr += 1;
+							xcount += 1;
 						}
 
 						if(tr[tx,ty] > 0){
@@ -482,7 +481,7 @@ private bool gameover;
 					
 				}
 
-				if(cr > 2){
+				if(xcount > 2){
 					
 					for (int ci = 0; ci < 7; ++ci){
 						for (int cj = 0; cj < 10; ++cj){
