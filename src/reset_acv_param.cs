@@ -19,7 +19,7 @@ public class reset_acv_param : MonoBehaviour {
 
 
 		GooglePlayConnection.instance.addEventListener ("player_connected",auth);
-		GooglePlayConnection.instance.addEventListener ("player_disconnected",disk);
+		GooglePlayConnection.instance.addEventListener ("player_disconnected",disconnected);
 
 		// Just start the connection
 		if(GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) {
@@ -28,7 +28,7 @@ public class reset_acv_param : MonoBehaviour {
 	}
 
 
-	void disk()
+	void disconnected()
 	{ 
 		mt.auth = false;
 	}
